@@ -59,10 +59,18 @@ public static class Viewer
 		main.rockMeshParent = rock.transform;
 		main.textures = textures.ToArray();
 
-		foreach(string message in new[] { "Awake", "Start" })
-			foreach(GameObject g in GameObject.all.ToList())
-				if(g.activeInHierarchy)
-					g.SendMessage(message);
+		send("Awake");
+		send("Start");
+	}
+
+	/// <summary>
+	/// Calls the method on every active object, as the engine does; an inactive one gets nothing.
+	/// </summary>
+	static void send(string message)
+	{
+		foreach(GameObject g in GameObject.all.ToList())
+			if(g.activeInHierarchy)
+				g.SendMessage(message);
 	}
 
 	/// <summary>
@@ -72,13 +80,9 @@ public static class Viewer
 	{
 		Time.deltaTime = 1 / 60f;
 		Time.time += Time.deltaTime;
-		foreach(GameObject g in GameObject.all.ToList())
-			if(g.activeInHierarchy)
-				g.SendMessage("Update");
+		send("Update");
 		GUILayout.lines.Clear();
-		foreach(GameObject g in GameObject.all.ToList())
-			if(g.activeInHierarchy)
-				g.SendMessage("OnGUI");
+		send("OnGUI");
 	}
 
 	/// <summary>
@@ -118,9 +122,17 @@ public static class Viewer
 		return true;
 	}
 
-	static GameObject named(string name)
+	/// <summary>
+	/// Any object of the scene by name, active or not.
+	/// </summary>
+	public static GameObject named(string name)
 	{
 		return GameObject.all.First(g => g.name == name);
+	}
+
+	public static IEnumerable<string> activeBetas()
+	{
+		return GameObject.all.Where(g => g.name.StartsWith("Beta") && g.activeInHierarchy).Select(g => g.name);
 	}
 
 	/// <summary>
@@ -132,7 +144,7 @@ public static class Viewer
 		Material mat = named("kivi 1").GetComponent<MeshRenderer>().material;
 		text.Add("kivi 1: " + string.Join(", ", new[] { "", "2", "3", "4" }.Select(n =>
 			(mat.GetTexture("_Overlay" + n)?.name ?? "none") + " " + mat.GetFloat("_Overlay" + n + "Alpha").ToString("0.##", CultureInfo.InvariantCulture))));
-		var betas = GameObject.all.Where(g => g.name.StartsWith("Beta") && g.activeInHierarchy).Select(g => g.name);
+		var betas = activeBetas();
 		text.Add("active betas: " + (betas.Any() ? string.Join(", ", betas) : "none"));
 		text.Add("Main Camera " + named("Main Camera").transform.position);
 		text.Add("Orbit Camera " + named("Orbit Camera").transform.position);

@@ -21,19 +21,14 @@ public class ViewerTests
 			Assert.True(Viewer.command(c), c);
 	}
 
-	static GameObject named(string name)
-	{
-		return GameObject.all.First(g => g.name == name);
-	}
-
 	static Material material(string part)
 	{
-		return named(part).GetComponent<MeshRenderer>().material;
+		return Viewer.named(part).GetComponent<MeshRenderer>().material;
 	}
 
 	static Vector3 position(string camera)
 	{
-		return named(camera).transform.position;
+		return Viewer.named(camera).transform.position;
 	}
 
 	static string[] overlays(Material mat)
@@ -70,17 +65,17 @@ public class ViewerTests
 		Assert.Equal(new[] { 0f, 0f, 0.6f }, new[] { "_OverlayAlpha", "_Overlay2Alpha", "_Overlay3Alpha" }.Select(mat.GetFloat));
 
 		play("click Show beta");
-		Assert.Equal(3, GameObject.all.Count(g => g.name.StartsWith("Beta") && g.activeSelf));
+		Assert.Equal(3, Viewer.activeBetas().Count());
 		play("click Platoon 6c", "click Show excluded area");
 		Assert.Equal(0.6f, mat.GetFloat("_Overlay2Alpha"));
 		Assert.Equal(0.6f, mat.GetFloat("_Overlay4Alpha"));
-		Assert.Equal(new[] { "Beta Platoon" }, GameObject.all.Where(g => g.name.StartsWith("Beta") && g.activeSelf).Select(g => g.name));
+		Assert.Equal(new[] { "Beta Platoon" }, Viewer.activeBetas());
 
 		play("click Peppu 7a+");
 		Assert.Equal(0f, mat.GetFloat("_Overlay4Alpha"));
-		Assert.DoesNotContain(GameObject.all, g => g.name.StartsWith("Beta") && g.activeSelf);
+		Assert.Empty(Viewer.activeBetas());
 		play("click Show beta", "click Munat 7a");
-		Assert.DoesNotContain(GameObject.all, g => g.name.StartsWith("Beta") && g.activeSelf);
+		Assert.Empty(Viewer.activeBetas());
 	}
 
 	[Fact]
@@ -135,7 +130,7 @@ public class ViewerTests
 	[Fact]
 	public void betaAnimationStepsAndWraps()
 	{
-		AnimationState beta = named("Beta Platoon").GetComponent<Animation>()["beta"];
+		AnimationState beta = Viewer.named("Beta Platoon").GetComponent<Animation>()["beta"];
 		play("click Show beta");
 		float last = beta.time;
 		int steps = 0, wraps = 0;
