@@ -31,6 +31,9 @@ public class RennoVexTests
 		}
 		Assert.Equal(60, perSecond.output, 3);
 		Assert.Equal(30, halfSecond.output, 3);
+		// A reset drops the trend too: a held input then stays put.
+		perSecond.reset(0);
+		Assert.Equal(0, perSecond.putSample(0), 5);
 
 		// 0.9 per second over 0.5 s is about 0.949, so a step from rest moves 1 - 0.949 of the way.
 		Assert.Equal(1 - System.MathF.Sqrt(0.9f), new DoubleExponential(0, 0.9f, 0.9f).putSample(1, 0.5f), 5);

@@ -45,8 +45,9 @@ namespace RennoVex
 		/// <param name="initialValue">The value to reset with.</param>
 		public void reset(float initialValue)
 		{
-			// Only x is reset; the trend dx carries over.
+			// The trend dx is cleared too, so the filter starts at rest.
 			x = initialValue;
+			dx = 0;
 		}
 
 		float x;
