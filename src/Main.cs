@@ -17,20 +17,20 @@ public class Main : MonoBehaviour {
 		{
 			// The text before the first space is the texture and beta key, so "Pippeli_ext 6b"
 			// gives "Pippeli_ext".
-			string[] sizeParts = name.Split(new char[]{' '});
-			string nameNoStyle = sizeParts[0];
+			string[] nameParts = name.Split(new char[]{' '});
+			string nameNoGrade = nameParts[0];
 			nameShown = name;
-			this.name = nameNoStyle;
+			this.name = nameNoGrade;
 			this.defaultViewPoint = defaultViewPoint;
 			// The order here must match _Overlay.._Overlay4, texNames and the toggles indices.
-			tex.Add(findTexture(nameNoStyle+"_rou", textures));
+			tex.Add(findTexture(nameNoGrade+"_rou", textures));
 			texNames.Add("route line");
-			tex.Add(findTexture(nameNoStyle+"_ex", textures));
+			tex.Add(findTexture(nameNoGrade+"_ex", textures));
 			texNames.Add("excluded area");
-			tex.Add(findTexture(nameNoStyle+"_sta", textures));
+			tex.Add(findTexture(nameNoGrade+"_sta", textures));
 			texNames.Add("start holds");
 			// Beta texture is optional, so tex[3] may be null.
-			tex.Add(findTexture(nameNoStyle+"_beta", textures, false));
+			tex.Add(findTexture(nameNoGrade+"_beta", textures, false));
 			texNames.Add("beta");
 		}
 		/// <summary>
@@ -118,8 +118,8 @@ public class Main : MonoBehaviour {
 	{
 		// A beta child is active only when showBeta is on and either all routes are shown or its
 		// name contains the route key.
-		Transform holdsParent = GameObject.Find("kivi ja ukot").transform; //game object in which the betas are stored as child objects
-		foreach (Transform childTransform in holdsParent)
+		Transform betasParent = GameObject.Find("kivi ja ukot").transform; //game object in which the betas are stored as child objects
+		foreach (Transform childTransform in betasParent)
 		{
 			if(childTransform.name.Contains("Beta"))
 			{
