@@ -29,7 +29,7 @@ public class OrbitCamera : MonoBehaviour {
         Vector3 diff = curMouse - prevMouse;
         // Scales the mouse delta to screen width so sensitivity doesn't depend on resolution: 96
         // px on a 1920 px screen gives 50.
-        diff /= (float)Screen.width;
+        diff /= Screen.width;
         diff *= 1000f;
         Debug.Log(diff);
         prevMouse = curMouse;

@@ -98,7 +98,7 @@ public class OrbitCamera2 : MonoBehaviour {
 	void Update () {
         Vector3 curMouse = Input.mousePosition;
         Vector3 diff = curMouse - prevMouse;
-        diff /= (float)Screen.width;
+        diff /= Screen.width;
         diff *= 1000;
         diff *= sensitivity;
         prevMouse = curMouse;
